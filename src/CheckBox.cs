@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections.Generic;
+using PowerEngine;
+
+/// <summary>
+/// Shows a checked or unchecked texture and saves some boxes' state under a key chosen by the
+/// tapped object's name.
+/// </summary>
+public class CheckBox : MonoBehaviour
+{
+	public bool isChecked;
+	public Texture txtChecked, txtUnchecked;
+
+	private float size;
+
+	private static Dictionary<string, int> bs;
+		
+	private void Awake()
+	{
+	}
+	
+	void Update()
+	{
+		// The texture is only set when it differs, so a frame with no change makes no SetTexture
+		// call.
+		if(isChecked)
+		{
+			if(gameObject.renderer.material.mainTexture != txtChecked)
+			{
+				gameObject.renderer.material.SetTexture("_MainTex", txtChecked);
+			}
+		}
+		else if(gameObject.renderer.material.mainTexture != txtUnchecked)
+		{
+			gameObject.renderer.material.SetTexture("_MainTex", txtUnchecked);
+		}
+
+		if (Input.GetMouseButtonDown (0) || (Input.touchCount == 1 && Input.GetTouch (0).phase == TouchPhase.Began)) 
+		{
+			if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out Camera2D.hit)) 
+			{
+				// The test is on the tag and not on this object, so a hit on any CheckBox toggles
+				// every instance that runs this check.
+				if (Camera2D.hit.collider.gameObject.CompareTag("CheckBox"))
+				{
+					isChecked = !isChecked;
+
+					switch(Camera2D.hit.collider.gameObject.name)
+					{
+						case "CheckBox_Sound":
+							PlayerPreferences.SetBool("Sound", isChecked);
+						break;
+						case "CheckBox_Tutorial":
+							PlayerPreferences.SetBool("Tutorial", true);
+						break;
+						default: break;
+					}
+				}
+			}
+		}
+	}
+}
