@@ -1,0 +1,71 @@
+// The example host: builds the game's scenes in code, loads "MainMenu", then reads commands from
+// standard input (wait, tap, press, release, show, ad, quit) and prints what is seen and heard.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Scenes.Register();
+		Host.Load("MainMenu");
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			int hash = line.IndexOf('#');
+			string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) continue;
+			Host.Say("> " + string.Join(" ", words));
+			if (words[0] == "quit") break;
+			string rest = string.Join(" ", words.Skip(1));
+			switch (words[0])
+			{
+				case "wait": Host.Wait(Number(words[1])); break;
+				case "tap": if (Press(words)) { Host.Step(); Host.Release(); Host.Step(); } break;
+				case "press": if (Press(words)) Host.Step(); break;
+				case "release": Host.Release(); Host.Step(); break;
+				case "ad": AdMob.ShowBanner(Number(words[1])); break;
+				case "show": Show(); break;
+				default: Host.Say("unknown command: " + words[0]); break;
+			}
+		}
+	}
+
+	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
+
+	// Presses on a screen point, or on the centre of the nearest visible object of that name.
+	static bool Press(string[] words)
+	{
+		if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+		    && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+		{
+			Host.Press(x, y);
+			return true;
+		}
+		string name = string.Join(" ", words.Skip(1));
+		GameObject target = Host.Visible().LastOrDefault(g => g.name == name);
+		if (target == null) { Host.Say("not on screen: " + name); return false; }
+		Vector2 p = Host.ToScreen(target.transform.position);
+		Host.Press(p.x, p.y);
+		return true;
+	}
+
+	static void Show()
+	{
+		Host.Say("scene " + Application.loadedLevelName);
+		Camera cam = Camera.main;
+		foreach (GameObject go in Host.Visible())
+		{
+			Vector2 p = Host.ToScreen(go.transform.position);
+			Vector3 s = go.transform.lossyScale;
+			float unit = cam.orthographicSize * 2f / Screen.height;
+			Material m = go.renderer.sharedMaterial;
+			string look = m == null ? "-" : m.mainTexture != null ? m.mainTexture.name : m.name;
+			string alpha = m != null && m.color.a < 1f ? " alpha " + Math.Max(0f, m.color.a).ToString("0.00", CultureInfo.InvariantCulture) : "";
+			Host.Say(string.Format(CultureInfo.InvariantCulture, "  {0} at {1:0},{2:0} size {3:0}x{4:0} {5}{6}",
+			                       go.name, p.x, p.y, Math.Abs(s.x) / unit, Math.Abs(s.y) / unit, look, alpha));
+		}
+	}
+}
