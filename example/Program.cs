@@ -23,7 +23,7 @@ public static class Program
 			switch (words[0])
 			{
 				case "wait": Host.Wait(Number(words[1])); break;
-				case "tap": if (Press(words)) { Host.Step(); Host.Release(); Host.Step(); } break;
+				case "tap": if (Press(words)) { Host.Step(); Host.Release(); Host.Step(); Host.Step(); } break;
 				case "press": if (Press(words)) Host.Step(); break;
 				case "release": Host.Release(); Host.Step(); break;
 				case "ad": AdMob.ShowBanner(Number(words[1])); break;

@@ -291,7 +291,7 @@ public class MainMenu : MonoBehaviour
 								{
 									if (success == true)
 									{
-										PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+										PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID");
 									}
 									else
 									{
@@ -302,7 +302,7 @@ public class MainMenu : MonoBehaviour
 							}
 							else
 							{
-								PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+								PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID");
 							}
 							#endregion
 							break;

@@ -46,10 +46,8 @@ public class Options : MonoBehaviour
             Settings.lastValue = 1.0f;
             PlayerPrefs.SetFloat("LastValue", Settings.lastValue);
 
-            // This value is written under "Credits" but the read below uses "CreditsRead", so the
-            // two branches touch different keys.
             creditsRead = false;
-            PlayerPreferences.SetBool("Credits", creditsRead);
+            PlayerPreferences.SetBool("CreditsRead", creditsRead);
         }
         else
         {
