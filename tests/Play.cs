@@ -30,6 +30,17 @@ public class Play
 		return output;
 	}
 
+	// What the last `show` printed.
+	public static string Screen(string output)
+	{
+		return output.Substring(output.LastIndexOf("> show"));
+	}
+
+	public void Save(string prefs)
+	{
+		File.WriteAllText(Path.Combine(folder, "PlayerPrefs.txt"), prefs.Replace(';', '\n'));
+	}
+
 	public string Saved(string key)
 	{
 		foreach (string line in File.ReadAllLines(Path.Combine(folder, "PlayerPrefs.txt")))
