@@ -35,7 +35,7 @@ public static class Program
 
 	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
-	// Presses on a screen point, or on the centre of the nearest visible object of that name.
+	// Presses on a screen point, or on the centre of the first visible object of that name.
 	static bool Press(string[] words)
 	{
 		if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
@@ -44,8 +44,10 @@ public static class Program
 			Host.Press(x, y);
 			return true;
 		}
+		// A name ending in * takes any name that starts so; live things (that take a tap) come first.
 		string name = string.Join(" ", words.Skip(1));
-		GameObject target = Host.Visible().LastOrDefault(g => g.name == name);
+		GameObject target = Host.Visible().Where(g => name.EndsWith("*") ? g.name.StartsWith(name.TrimEnd('*')) : g.name == name)
+		                        .OrderBy(g => g.collider != null && g.collider.enabled ? 0 : 1).FirstOrDefault();
 		if (target == null) { Host.Say("not on screen: " + name); return false; }
 		Vector2 p = Host.ToScreen(target.transform.position);
 		Host.Press(p.x, p.y);
@@ -63,7 +65,7 @@ public static class Program
 			float unit = cam.orthographicSize * 2f / Screen.height;
 			Material m = go.renderer.sharedMaterial;
 			string look = m == null ? "-" : m.mainTexture != null ? m.mainTexture.name : m.name;
-			string alpha = m != null && m.color.a < 1f ? " alpha " + Math.Max(0f, m.color.a).ToString("0.00", CultureInfo.InvariantCulture) : "";
+			string alpha = m != null && m.color.a < 0.995f ? " alpha " + Math.Max(0f, m.color.a).ToString("0.00", CultureInfo.InvariantCulture) : "";
 			Host.Say(string.Format(CultureInfo.InvariantCulture, "  {0} at {1:0},{2:0} size {3:0}x{4:0} {5}{6}",
 			                       go.name, p.x, p.y, Math.Abs(s.x) / unit, Math.Abs(s.y) / unit, look, alpha));
 		}

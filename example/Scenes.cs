@@ -12,11 +12,51 @@ public static class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene("MainMenu", MainMenuScene);
+		Host.RegisterScene("Gameplay", GameplayScene);
+		Host.RegisterScene("GamePlay", () => Obj("ReloadScene", null).AddComponent<ReloadScene>());
+		Host.RegisterPrefab("Coin", () => Obj("Coin", null, "CoinSheet", "Coin", true).With<SpriteAnimation2D>());
+		foreach (string name in new[] { "PowerUp_NewLife", "PowerUp_SlowMotion", "PowerUp_DoublePoints", "PowerUp_CoinBox" })
+			Host.RegisterPrefab("[PowerUps]/" + name, () => Obj(name, null, name, "PowerUp", true).With<PowerUp>());
+		Host.RegisterPrefab("[Characters]/Survivor01", () => Obj("Survivor01", null, "char_survivor", "Survivor", true).With<AudioSource>().With<Survivor>());
+		Enemy("EnemyDefault", 1, 1f, 1.5f, false);
+		Enemy("EnemyRunner", 1, 2f, 2.5f, false);
+		Enemy("EnemyFat", 3, 0.6f, 0.8f, false);
+		Enemy("EnemyArmoredDefault", 4, 1f, 1.5f, true);
+		Enemy("EnemyArmoredRunner", 4, 2f, 2.5f, true);
+		Enemy("EnemyArmoredFat", 4, 0.6f, 0.8f, true);
+		foreach (string name in new[] { "lvl_Cemetery", "lvl_Street", "lvl_Mansion", "lvl_Docks", "Water", "lvl_Desert" })
+			Host.RegisterPrefab("[Levels]/" + name, () =>
+			{
+				DrawBackground background = Obj(name, null, name, "Background", true).AddComponent<DrawBackground>();
+				background.horizontal = DrawBackground.Anchor.Left;
+				background.vertical = DrawBackground.Anchor.Bottom;
+				return background.gameObject;
+			});
+	}
+
+	static void Enemy(string name, int hitPoints, float minSpeed, float maxSpeed, bool armored)
+	{
+		Host.RegisterPrefab("[Characters]/" + name, () =>
+		{
+			EnemyMovement enemy = Obj(name, null, "char_zombie", "Enemy", true).AddComponent<EnemyMovement>();
+			enemy.hitPoints = hitPoints;
+			enemy.minSpeed = minSpeed;
+			enemy.maxSpeed = maxSpeed;
+			enemy.armored = armored;
+			return enemy.gameObject;
+		});
+	}
+
+	static GameObject With<T>(this GameObject go) where T : Component, new()
+	{
+		go.AddComponent<T>();
+		return go;
 	}
 
 	static Texture Tex(string name)
 	{
-		if (!textures.TryGetValue(name, out Texture t)) textures[name] = t = new Texture2D(1, 1) { name = name };
+		// Overlays see through, so they hide nothing behind them.
+		if (!textures.TryGetValue(name, out Texture t)) textures[name] = t = new Texture2D(1, 1) { name = name, alphaIsTransparency = name.StartsWith("Mask") || name == "Fog" };
 		return t;
 	}
 
@@ -62,6 +102,16 @@ public static class Scenes
 	static GameObject Fog(string name, GameObject parent, float y, float z)
 	{
 		return Obj(name, parent, "Fog").At(0f, y, z, Screen.width, Screen.height / 5f);
+	}
+
+	static GameObject LoadingUI()
+	{
+		return Obj("LoadingUI", Obj("[LoadingUI]", null), "Loading").At(0f, 0f, -5f, Screen.width / 2f, Screen.width / 4f).Hidden();
+	}
+
+	static GameObject Digit(string name, GameObject parent, float x, float y)
+	{
+		return Obj(name, parent, "Number0").At(x, y, 0f, 0.8f, 1f);
 	}
 
 	static void Toast() { Obj("Toast", null, "Toast").AddComponent<Toast>(); }
@@ -170,7 +220,7 @@ public static class Scenes
 		selection.arrowLeft = Obj("Arrow_Left", levelScreen, "LS_ArrowLeft", "Button", true);
 		selection.arrowRight = Obj("Arrow_Right", levelScreen, "LS_ArrowRight", "Button", true);
 		selection.btnBack = Obj("Button_Back", levelScreen, "btnBack", "Button", true);
-		selection.loadingUI = Obj("LoadingUI", Obj("[LoadingUI]", null), "Loading").At(0f, 0f, -5f, W / 2f, W / 4f);
+		selection.loadingUI = LoadingUI();
 		selection.confirmation = Obj("Confirmation", null);
 		selection.confirmationUI = Obj("ConfirmationUI", selection.confirmation, "ui_BuyLevel");
 		selection.confirmationYes = Obj("Yes", selection.confirmation, "btn_Yes", "Button", true).At(-0.25f, -0.3f, -1f, 0.4f, 0.15f);
@@ -194,9 +244,79 @@ public static class Scenes
 		splashObject.AddComponent<AudioSource>();
 		SplashScreen splash = splashObject.AddComponent<SplashScreen>();
 		splash.splashScreen = Obj("Splash", splashObject, "Splash01", null, true).At(0f, 0f, -7f, W, H);
-		splash.mask = Obj("SplashMask", splashObject, "Mask").At(0f, 0f, -8f, W, H);
+		splash.mask = Obj("SplashMask", splashObject, "SplashWhite").At(0f, 0f, -8f, W, H);
 		splash.logo = Obj("Logo", splashObject, "Logo").At(0f, 0f, -7.5f).Hidden();
 		splash.splash = Texs("Splash01", "Splash02");
 		splash.sound = Clip("LogoSound", 2f);
+	}
+
+	static void GameplayScene()
+	{
+		Camera();
+		GameObject system = Obj("[GameSystem]", null);
+		system.AddComponent<GameTime>();
+		system.AddComponent<Weapons>();
+		GameObject gui = Obj("GUI", null).With<AudioSource>();
+		GameObject masks = Obj("Masks", gui);
+		Obj("Mask", masks, "MaskPause");
+		Obj("MaskHurt", masks, "MaskHurt");
+		Obj("MaskPowerUp_SlowMotion", masks, "MaskSlowMotion");
+		Obj("MaskPowerUp_DoublePoints", masks, "MaskDoublePoints");
+		Mask mask = masks.AddComponent<Mask>();
+		mask.matPause = Mat("MaskPause");
+		mask.matHurt = Mat("MaskHurt");
+		mask.matSlowMotion = Mat("MaskSlowMotion");
+		Obj("Background", null).AddComponent<SetBackground>();
+		GameObject loadingUI = LoadingUI();
+
+		PlayerController player = Obj("PlayerController", null).With<AudioSource>().AddComponent<PlayerController>();
+		player.gameOverUI = Obj("GameOverUI", null);
+		player.ui_GameOver = Obj("ui_GameOver", player.gameOverUI, "ui_GameOver").At(0f, 0.2f, -1f, 0.9f, 0.3f);
+		player.ui_NewRecord = Obj("ui_NewRecord", player.gameOverUI, "gui_NewRecord").At(0f, 0.42f, -2f, 0.8f, 0.15f);
+		player.btnExit = Obj("Exit", player.gameOverUI, "btn_Exit", "Button", true).At(-0.25f, -0.2f, -1f, 0.4f, 0.15f);
+		player.btnRetry = Obj("Retry", player.gameOverUI, "btn_Retry", "Button", true).At(0.25f, -0.2f, -1f, 0.4f, 0.15f);
+		player.exitingUI = Obj("ExitingUI", player.gameOverUI, "ui_Exit").At(0f, 0.1f, -1f, 1f, 0.5f);
+		player.yesBtn = Obj("btn_Yes", player.gameOverUI, "btn_Yes", "Button", true).At(-0.25f, -0.2f, -2f, 0.4f, 0.15f);
+		player.noBtn = Obj("btn_No", player.gameOverUI, "btn_No", "Button", true).At(0.25f, -0.2f, -2f, 0.4f, 0.15f);
+		player.loadingUI = loadingUI;
+		player.leaderboardUI = Obj("LeaderboardUI", null, "ui_Leaderboard", null, true).At(0f, 0f, -3f);
+		player.leaderboardYes = Obj("leaderboard_Yes", player.leaderboardUI, "btn_Yes", "Button", true).At(-0.25f, -0.3f, -1f, 0.4f, 0.3f);
+		player.leaderboardNo = Obj("leaderboard_No", player.leaderboardUI, "btn_No", "Button", true).At(0.25f, -0.3f, -1f, 0.4f, 0.3f);
+		player.sounds = new[] { Clip("Shot01", 0.3f), Clip("Shot02", 0.3f) };
+		player.lifeBar = Obj("LifeBar", null);
+		player.heartLife = Enumerable.Range(0, 3).Select(i => Obj("Heart" + i, player.lifeBar, "Heart").At(i * 1.1f - 3.2f, -1f, 0f)).ToArray();
+		player.hearts = new[] { Mat("Heart"), Mat("Heart_Empty") };
+
+		GameObject pauseObject = Obj("Pause", null);
+		Pause pause = pauseObject.AddComponent<Pause>();
+		pause.pause = Obj("BtnPause", pauseObject, "BtnPause", "Button", true);
+		pause.content = Obj("PauseContent", pauseObject, "PauseContent");
+		pause.btnResume = Obj("btn_Resume", pause.content, "btn_Resume", "Button", true).At(0f, 0.1f, -1f, 0.6f, 0.15f);
+		pause.btnExit = Obj("btn_Exit", pause.content, "btn_Exit", "Button", true).At(0f, -0.15f, -1f, 0.6f, 0.15f);
+		pause.exitContent = Obj("ExitContent", pauseObject, "ui_Exit");
+		pause.btnYes = Obj("btn_Yes", pause.exitContent, "btn_Yes", "Button", true).At(-0.25f, -0.3f, -1f, 0.4f, 0.3f);
+		pause.btnNo = Obj("btn_No", pause.exitContent, "btn_No", "Button", true).At(0.25f, -0.3f, -1f, 0.4f, 0.3f);
+		pause.loadingUI = loadingUI;
+		pause.texPause = Texs("BtnPause", "BtnPause_On");
+
+		GameObject scoreObject = Obj("Score", null);
+		Score score = scoreObject.AddComponent<Score>();
+		score.score = Obj("ScoreLabel", scoreObject, "Score").At(2f, -0.7f, 0f, 3f, 0.8f);
+		score.go_Digits = Enumerable.Range(0, 5).Select(i => Digit("ScoreDigit" + i, scoreObject, 0.8f + i * 0.8f, -1.6f)).ToArray();
+		score.highScore = Obj("HighScoreLabel", scoreObject, "Score_HighScore").At(2.5f, -2.7f, 0f, 4f, 0.8f);
+		score.highScore_digits = Obj("HighScoreDigits", scoreObject);
+		score.hs_Digits = Enumerable.Range(0, 5).Select(i => Digit("HighScoreDigit" + i, score.highScore_digits, 0.8f + i * 0.8f, -3.6f)).ToArray();
+		score.numbers = Enumerable.Range(0, 10).Select(i => Mat("Number" + i)).ToArray();
+
+		Obj("Spawner", null).With<AudioSource>().AddComponent<Spawner>().matSurvivor = Mat("char_survivor");
+		Obj("PowerUps", null).With<AudioSource>().With<PowerUps>();
+		GameObject tutorialObject = Obj("Tutorial", null);
+		Tutorial tutorial = tutorialObject.AddComponent<Tutorial>();
+		tutorial.tutorial = Obj("TutorialPage", tutorialObject, "TutorialPage");
+		tutorial.nextBtn = Obj("Btn_Next", tutorialObject, "Btn_Next", "Button", true);
+		tutorial.nextTex = Texs("Btn_Next", "Btn_Next_On");
+		Currency();
+		Toast();
+		Obj("Bomb", null, "BombRadius").At(0f, 0f, -1f).AddComponent<Bomb>().bombRadius = Mat("BombRadius");
 	}
 }

@@ -55,7 +55,7 @@ public class DrawBackground : MonoBehaviour {
         // Adjust the position of the attached object based on the horizontal variable
         switch(horizontal) {
             case Anchor.Left:
-                horizontalPos = Screen.width / 2 + width / 2f;
+                horizontalPos = Screen.width / -2 + width / 2f;
                 break;
             case Anchor.Right:
                 horizontalPos = Screen.width / 2 - width / 2f;

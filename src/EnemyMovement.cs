@@ -76,7 +76,7 @@ public class EnemyMovement : MonoBehaviour
 				}
 
 				enemyMovement = enemySpeed * Time.deltaTime;
-				transform.Translate(Vector3.down * enemyMovement);
+				transform.Translate(Vector3.up * enemyMovement);
 
 				// Set Rotation if messed up
 				if(gameObject.transform.rotation != quaternion)
@@ -221,11 +221,9 @@ public class EnemyMovement : MonoBehaviour
 
 	void RandomDrop(Vector3 position)
 	{
-		// Replaces the shared coin reference with the new copy, so the next drop clones the
-		// previous clone.
-		PlayerController.coin = Instantiate(PlayerController.coin, new Vector3(position.x, position.y, position.z - 1f), PlayerController.coin.transform.rotation) as GameObject;
-		PlayerController.coin.name = "Coin";
-		PlayerController.coin.transform.parent = PlayerController.wallet.transform;
+		GameObject drop = Instantiate(PlayerController.coin, new Vector3(position.x, position.y, position.z - 1f), PlayerController.coin.transform.rotation) as GameObject;
+		drop.name = "Coin";
+		drop.transform.parent = PlayerController.wallet.transform;
 	}
 
 	/// <summary>

@@ -162,6 +162,8 @@ public class Spawner : MonoBehaviour
 			
 			yield return new WaitForSeconds (Random.Range (2f, 3f));
 		}
+
+		Level.level++;
 	}
 	
 	public IEnumerator SpawnSurvivor ()

@@ -255,7 +255,7 @@ namespace UnityEngine
 		static bool Covers(GameObject front, GameObject back)
 		{
 			Material m = front.renderer.sharedMaterial;
-			if (m != null && m.color.a < 1f) return false;
+			if (m != null && (m.color.a < 1f || m.mainTexture is Texture2D t && t.alphaIsTransparency)) return false;
 			Box(front, out float fx0, out float fy0, out float fx1, out float fy1);
 			Box(back, out float bx0, out float by0, out float bx1, out float by1);
 			Vector2 f0 = ToScreen(new Vector3(fx0, fy0, 0)), f1 = ToScreen(new Vector3(fx1, fy1, 0));

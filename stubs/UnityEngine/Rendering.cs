@@ -9,6 +9,8 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
+		public bool alphaIsTransparency;
+
 		public Texture2D(int width, int height) { }
 	}
 
