@@ -734,7 +734,7 @@ public class PlayerController : MonoBehaviour
 						Statistics.gameOvers ++;
 						PlayerPrefs.SetInt ("GameOvers", Statistics.gameOvers);
 						// Adds the end-of-game award to the lifetime coin total.
-						Statistics.coinsEarned += earnedCoins;
+						Statistics.coinsEarned += playerScore / 10;
 						PlayerPrefs.SetInt ("CoinsEarned", Statistics.coinsEarned);
 			
 						if (Statistics.playedAlready == false) {

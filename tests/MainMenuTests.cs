@@ -1,10 +1,12 @@
 using Xunit;
 
-public class MainMenuTests
+public class MainMenuTests : System.IDisposable
 {
 	const string AfterSplash = "wait 16;";
 	const string Settled = "FirstTime=1;Sound=1;Volume=1;LastValue=1;Tutorial=1;";
 	readonly Play play = new Play();
+
+	public void Dispose() { play.Dispose(); }
 
 	[Fact]
 	public void SplashShowsBothImagesWritesDefaultsThenPlaysLogoIntroAndTheme()
@@ -174,7 +176,7 @@ public class MainMenuTests
 	{
 		string output = play.Run(AfterSplash + "tap Button_Play;wait 1;tap Play;wait 0.5;show;wait 1");
 		Assert.Contains("LoadingUI at", Play.Screen(output));
-		Assert.Contains("Gameplay", output.Substring(output.IndexOf("> wait 1")));
+		Assert.Contains("scene: Gameplay", output);
 	}
 
 	[Fact]
