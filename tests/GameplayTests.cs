@@ -112,6 +112,33 @@ public class GameplayTests : IDisposable
 	}
 
 	[Fact]
+	public void APowerUpAtAHundredPointsFliesAcrossAndTakesEffect()
+	{
+		play.Save(Settled);
+		play.Do(ToGameplay);
+		string output = play.Until(Kill, "  PowerUp_");
+		Assert.Contains("ScoreDigit2 at 144,1184 size 48x60 Number", output);
+		string name = output.Split("  PowerUp_")[1].Split(' ')[0];
+		int full = Play.Screen(output).Split("size 60x60 Heart\n").Length;
+		output = play.Do("tap PowerUp_*;show");
+		Assert.DoesNotContain("  PowerUp_", Play.Screen(output));
+		switch (name)
+		{
+			case "NewLife":
+				Assert.Equal(full + 1, Play.Screen(output).Split("size 60x60 Heart\n").Length);
+				break;
+			case "CoinBox":
+				Assert.Contains("Wallet_Digit2 at", play.Do("wait 3;show"));
+				break;
+			default:
+				Assert.Contains("sound: [Audio]/" + name, output);
+				Assert.Contains("MaskPowerUp_" + name + " at 360,640 size 720x1280", play.Do("wait 4;show"));
+				Assert.DoesNotContain("MaskPowerUp_" + name, play.Do("wait 12;show"));
+				break;
+		}
+	}
+
+	[Fact]
 	public void PauseStopsTimeAndExitLeadsBackToAWorkingMenu()
 	{
 		play.Save(Settled);
