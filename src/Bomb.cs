@@ -93,6 +93,16 @@ public class Bomb : MonoBehaviour
 
 	private void Explode()
 	{
+		// Every enemy whose centre lies within the full radius of the bomb's position dies.
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
+		{
+			Vector3 distance = enemy.transform.position - transform.position;
+
+			if (distance.x * distance.x + distance.y * distance.y <= (defaultSize / 2f) * (defaultSize / 2f))
+			{
+				enemy.GetComponent<EnemyMovement>().Kill();
+			}
+		}
 	}
 
 	private void SetExplosion()

@@ -219,6 +219,14 @@ public class EnemyMovement : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Runs the health out, so the enemy dies as it does from taps: blood, then a respawn.
+	/// </summary>
+	public void Kill()
+	{
+		health = 0;
+	}
+
 	void RandomDrop(Vector3 position)
 	{
 		GameObject drop = Instantiate(PlayerController.coin, new Vector3(position.x, position.y, position.z - 1f), PlayerController.coin.transform.rotation) as GameObject;
