@@ -33,7 +33,7 @@ public class GameplayTests : IDisposable
 	[Fact]
 	public void FirstPlayShowsSixTutorialPagesWithTimeStoppedThenFadesIn()
 	{
-		string output = play.Do(ToGameplay + "show;wait 3;show");
+		string output = play.Do(ToGameplay + "show;wait 20;show");
 		Assert.Contains("TutorialPage at 360,640 size 648x648 [GUI]/eng/Tutorial/Tutorial01", output);
 		Assert.Contains("BtnPause at 72,72 size 72x72 BtnPause alpha 0.00", output);
 		Assert.Equal(0, Play.Screen(output).Split("Enemy").Length - 1);

@@ -42,8 +42,9 @@ public class MainMenuTests : System.IDisposable
 	[Fact]
 	public void FirstStartWithoutAccountShowsSignInFailedAndAchievementsSignInFirst()
 	{
-		string output = play.Run(AfterSplash + "show");
-		Assert.Contains("play games: sign-in failed, no account", output);
+		string output = play.Run(AfterSplash + "show;wait 5;tap Button_Achievements;show");
+		Assert.Contains("Toast_SignInFailed", output.Substring(0, output.IndexOf("> wait 5")));
+		Assert.Equal(3, output.Split("play games: sign-in failed, no account").Length);
 		Assert.Contains("Toast_SignInFailed", Play.Screen(output));
 
 		play.account = "alice";

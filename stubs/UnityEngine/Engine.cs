@@ -34,7 +34,7 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Portrait }
 
 	public static class Screen
 	{
@@ -43,7 +43,7 @@ namespace UnityEngine
 		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
 	}
 
-	public enum SystemLanguage { English, Portuguese, Spanish, French, Chinese, Japanese, Unknown }
+	public enum SystemLanguage { English, Portuguese, French }
 
 	public static class Application
 	{
@@ -116,11 +116,8 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { return int.TryParse(Get(key), out int v) ? v : 0; }
 		public static float GetFloat(string key) { return float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : 0f; }
-		public static string GetString(string key) { return Get(key) ?? ""; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Get(key) != null; }
 
 		public static void DeleteAll()
 		{

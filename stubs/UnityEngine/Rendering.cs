@@ -154,7 +154,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop, playOnAwake = true;
-		public float volume = 1f;
 		float playingUntil = -1f;
 
 		// A source plays for its clip's length, or until stopped when it loops.
@@ -169,8 +168,6 @@ namespace UnityEngine
 			playingUntil = Time.realtimeSinceStartup + clip.length;
 			Host.Heard(clip);
 		}
-
-		public void Stop() { playingUntil = -1f; }
 
 		public void PlayOneShot(AudioClip oneShot) { Host.Heard(oneShot); }
 	}
