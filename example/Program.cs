@@ -20,15 +20,22 @@ public static class Program
 			Host.Say("> " + string.Join(" ", words));
 			if (words[0] == "quit") break;
 			string rest = string.Join(" ", words.Skip(1));
-			switch (words[0])
+			try
 			{
-				case "wait": Host.Wait(Number(words[1])); break;
-				case "tap": if (Press(words)) { Host.Step(); Host.Release(); Host.Step(); Host.Step(); } break;
-				case "press": if (Press(words)) Host.Step(); break;
-				case "release": Host.Release(); Host.Step(); break;
-				case "ad": AdMob.ShowBanner(Number(words[1])); break;
-				case "show": Show(); break;
-				default: Host.Say("unknown command: " + words[0]); break;
+				switch (words[0])
+				{
+					case "wait": Host.Wait(Number(words[1])); break;
+					case "tap": if (Press(words)) { Host.Step(); Host.Release(); Host.Step(); Host.Step(); } break;
+					case "press": if (Press(words)) Host.Step(); break;
+					case "release": Host.Release(); Host.Step(); break;
+					case "ad": AdMob.ShowBanner(Number(words[1])); break;
+					case "show": Show(); break;
+					default: Host.Say("unknown command: " + words[0]); break;
+				}
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			{
+				Host.Say("usage: wait S | tap NAME | tap X Y | press NAME | press X Y | release | show | ad H | quit");
 			}
 		}
 	}
