@@ -76,6 +76,7 @@ public class EnemyMovement : MonoBehaviour
 				}
 
 				enemyMovement = enemySpeed * Time.deltaTime;
+				// Turned 180 degrees, so its own up is down the screen.
 				transform.Translate(Vector3.up * enemyMovement);
 
 				// Set Rotation if messed up
