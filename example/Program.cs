@@ -64,17 +64,14 @@ public static class Program
 	static void Show()
 	{
 		Host.Say("scene " + Application.loadedLevelName);
-		Camera cam = Camera.main;
 		foreach (GameObject go in Host.Visible())
 		{
-			Vector2 p = Host.ToScreen(go.transform.position);
-			Vector3 s = go.transform.lossyScale;
-			float unit = cam.orthographicSize * 2f / Screen.height;
+			Vector2 p = Host.ToScreen(go.transform.position), corner = Host.ToScreen(go.transform.position + go.transform.lossyScale);
 			Material m = go.renderer.sharedMaterial;
 			string look = m == null ? "-" : m.mainTexture != null ? m.mainTexture.name : m.name;
 			string alpha = m != null && m.color.a < 0.995f ? " alpha " + Math.Max(0f, m.color.a).ToString("0.00", CultureInfo.InvariantCulture) : "";
 			Host.Say(string.Format(CultureInfo.InvariantCulture, "  {0} at {1:0},{2:0} size {3:0}x{4:0} {5}{6}",
-			                       go.name, p.x, p.y, Math.Abs(s.x) / unit, Math.Abs(s.y) / unit, look, alpha));
+			                       go.name, p.x, p.y, Math.Abs(corner.x - p.x), Math.Abs(corner.y - p.y), look, alpha));
 		}
 	}
 }

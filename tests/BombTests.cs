@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,12 +6,7 @@ public class BombTests
 	[Fact]
 	public void HoldBetweenTwoZombiesKillsBothAndOneOutsideTheRadiusWalksOn()
 	{
-		PlayerPrefs.file = Path.GetTempFileName();
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt("FirstTime", 1);
-		PlayerPrefs.SetInt("Tutorial", 0);
-		Scenes.Register();
-		Host.Load("Gameplay");
+		RuleTests.LoadGameplay();
 		GameObject Zombie(float x) { return (GameObject)Object.Instantiate(Resources.Load("[Characters]/EnemyDefault"), new Vector3(x, 100, 1270), Quaternion.identity); }
 		GameObject bomb = GameObject.Find("Bomb"), right = Zombie(-150);
 		Host.Press(110, 640);

@@ -11,6 +11,12 @@ public class RuleTests
 {
 	public RuleTests()
 	{
+		LoadGameplay();
+	}
+
+	// A fresh store of a settled player (tutorial seen), and the Gameplay scene loaded.
+	public static void LoadGameplay()
+	{
 		PlayerPrefs.file = Path.GetTempFileName();
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("FirstTime", 1);
