@@ -263,11 +263,36 @@ public class PlayerController : MonoBehaviour
 			
 				//Changes the texture material according to the number of player lives left
 				if (Options.tutorial == false) {
-					// The hearts empty from the first one, one for each life lost.
-					for (int i = 0; i < heartLife.Length; i++) {
-							if (heartLife [i].renderer.material != hearts [i < 3 - lives ? 1 : 0]) {
-									heartLife [i].renderer.material = hearts [i < 3 - lives ? 1 : 0];
+					switch (lives) {
+					case 3:
+							if (heartLife [0].renderer.material != hearts [0]) {
+									heartLife [0].renderer.material = hearts [0];
 							}
+							break;
+				
+					case 2:
+							if (heartLife [0].renderer.material != hearts [1]) {
+									heartLife [0].renderer.material = hearts [1];
+							}
+							if (heartLife [1].renderer.material != hearts [0]) {
+									heartLife [1].renderer.material = hearts [0];
+							}
+							break;
+				
+					case 1:
+							if (heartLife [1].renderer.material != hearts [1]) {
+									heartLife [1].renderer.material = hearts [1];
+							}
+							if (heartLife [0].renderer.material != hearts [1]) {
+									heartLife [0].renderer.material = hearts [1];
+							}
+							break;
+
+					case 0:
+							if (heartLife [2].renderer.material != hearts [1]) {
+									heartLife [2].renderer.material = hearts [1];
+							}
+							break;
 					}
 				}
 			
