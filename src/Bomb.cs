@@ -48,6 +48,7 @@ public class Bomb : MonoBehaviour
 			
 			// Releasing restores the full size so the next hold starts from the beginning.
 			size = defaultSize;
+			explode = false;
 			gameObject.transform.localScale = new Vector3(size, size, 1f);
 		}
 
@@ -78,11 +79,10 @@ public class Bomb : MonoBehaviour
 						}
 						
 						// Size is not reset until release, so after it passes zero this branch
-						// runs every frame while the hold lasts.
-						explode = true;
-						
-						if (explode) 
+						// runs every frame while the hold lasts; explode lets it fire once a charge.
+						if (!explode) 
 						{
+							explode = true;
 							Explode ();
 						}
 					}

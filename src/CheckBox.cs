@@ -39,9 +39,8 @@ public class CheckBox : MonoBehaviour
 		{
 			if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out Camera2D.hit)) 
 			{
-				// The test is on the tag and not on this object, so a hit on any CheckBox toggles
-				// every instance that runs this check.
-				if (Camera2D.hit.collider.gameObject.CompareTag("CheckBox"))
+				// Only a hit on this box's own collider toggles it.
+				if (Camera2D.hit.collider.gameObject.CompareTag("CheckBox") && Camera2D.hit.collider.gameObject == gameObject)
 				{
 					isChecked = !isChecked;
 
@@ -51,7 +50,7 @@ public class CheckBox : MonoBehaviour
 							PlayerPreferences.SetBool("Sound", isChecked);
 						break;
 						case "CheckBox_Tutorial":
-							PlayerPreferences.SetBool("Tutorial", true);
+							PlayerPreferences.SetBool("Tutorial", isChecked);
 						break;
 						default: break;
 					}

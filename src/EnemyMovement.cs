@@ -56,6 +56,7 @@ public class EnemyMovement : MonoBehaviour
 		// Enemies lower on screen get a higher queue, so nearer zombies draw over farther ones.
 		queueIndex = Screen.height + 2000;
 		quaternion = Quaternion.Euler(0f, 0f, 180f);
+		isArmored = armored;
 	}
 
 	void Update()
@@ -148,6 +149,8 @@ public class EnemyMovement : MonoBehaviour
 					// RESPAWN
 					transform.position = Spawner.RandomSpawn();
 					enemySpeed = Random.Range(speed_Min, speed_Max);
+					health = hitPoints;
+					isArmored = armored;
 
 					Spawner.audioSource.PlayOneShot(Spawner.audioSource.clip);
 
@@ -163,9 +166,9 @@ public class EnemyMovement : MonoBehaviour
 				transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
 				transform.rotation = Quaternion.Euler(0f, 0f, randomRotation);
 				
-				// Bodies use a doubled y offset, pushing them out of the range used by live
+				// Bodies are offset by a screen height, pushing them out of the range used by live
 				// enemies.
-				gameObject.renderer.material.renderQueue = queueIndex - (int)transform.position.y * 2;
+				gameObject.renderer.material.renderQueue = queueIndex - Screen.height - (int)transform.position.y;
 				
 				if(renderer.material.mainTexture != PlayerController.blood[randomBlood])
 				{

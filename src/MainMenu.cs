@@ -66,13 +66,12 @@ public class MainMenu : MonoBehaviour
 		
 		// Init position
 		position						= Screen.height / -2;
-		// The multipliers 4.1, 3.2, 2.3 and 1.6 place Play highest and Leaderboard lowest. Only
-		// 0.7 of a height separates Achievements from Leaderboard, so the gap between them is
-		// tighter than the others.
+		// The multipliers 4.1, 3.2, 2.3 and 1.4 place Play highest and Leaderboard lowest, each
+		// 0.9 of a height below the one above.
 		btnPlay.transform.position 			= new Vector3 (0, 	position + size*4.1F, Camera.main.transform.position.z + 9F);
 		btnOptions.transform.position 		= new Vector3 (0, 	position + size*3.2F, Camera.main.transform.position.z + 9F);
 		btnAchievements.transform.position 	= new Vector3 (0, 	position + size*2.3F, Camera.main.transform.position.z + 9F);
-		btnLeaderboard.transform.position 	= new Vector3 (0, 	position + size*1.6F, Camera.main.transform.position.z + 9F);
+		btnLeaderboard.transform.position 	= new Vector3 (0, 	position + size*1.4F, Camera.main.transform.position.z + 9F);
 	}
 	
 	private void Start ()

@@ -369,7 +369,11 @@ public class Pause : MonoBehaviour
                             exiting = false;
                             break;
                         case "btn_Yes":
-                            loadScene = true;
+                            // The game-over exit prompt has a btn_Yes too; only this one leaves.
+                            if (Camera2D.hit.collider.gameObject == btnYes)
+                            {
+                                loadScene = true;
+                            }
                             break;
                         default:
 

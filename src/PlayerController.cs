@@ -339,9 +339,9 @@ public class PlayerController : MonoBehaviour
 														if (Pause.isPaused == false) {
 																audioSource.PlayOneShot (sounds [Random.Range (0, sounds.Length)]);
 
-																// This matches only when the score is exactly 1000
-																// at the moment of a tap on an enemy or survivor.
-																if (playerScore == 1000) {
+																// This matches once the score has reached 1000, at
+																// the moment of a tap on an enemy or survivor.
+																if (playerScore >= 1000) {
 																		Achievements.Unlock ("ACHIEVEMENT_ID_SCORE_1000", "Score over 1.000 points.");
 																}
 																
@@ -560,7 +560,7 @@ public class PlayerController : MonoBehaviour
 														// Returning from the exit prompt re-shows the
 														// new-record banner only when a previous high score
 														// existed to beat.
-														if (playerScore > Statistics.highScore) {
+														if (newRecord) {
 																if (Statistics.highScore > 0) {
 																		if (ui_NewRecord.renderer.enabled == false) {
 																				ui_NewRecord.renderer.enabled = true;

@@ -7,6 +7,7 @@ public class PowerUp : MonoBehaviour
 	private float boxSize;           // The size this Power Up will be.
 	private float boxSpeed;          // How fast the Power Up will move.
 	private float boxMovement;       // The speed at which the Power Up will move.
+	private float boxSide;           // The side rolled when this Power Up spawned.
 	
 	private static float speed;         // The speed of the character in general.
 	private static float randomPosX;    // Randomizes the Power Up when spawned.
@@ -16,6 +17,7 @@ public class PowerUp : MonoBehaviour
 	{
 
 		speed = Screen.width/10;
+		boxSide = PowerUps.randomBoxPosX;
 	}
 
 	private void Update() 
@@ -34,7 +36,7 @@ public class PowerUp : MonoBehaviour
 			
 			// Side of the screen the Power Up will spawn.
 			
-			if(PowerUps.randomBoxPosX > 1)
+			if(boxSide > 1)
 			{
 				transform.Translate(Vector3.left * boxMovement);
 			}

@@ -30,6 +30,7 @@ public class PowerUps : MonoBehaviour
 
 	private static float boxSize;       // This value multiplies the scale of the power up asset (not everything).
 	private static float powerUpTime;   // Timer for the power ups activated.
+	private static float doublePointsTime;   // Timer for Double Points, apart from Slow Motion's.
 	private static float alpha;         // Setting a value between 0 - 1 for alpha setting.
 	
 	private static Color color;         // Variable to change the color of the alpha on material.
@@ -274,11 +275,10 @@ public class PowerUps : MonoBehaviour
 		
 		doublePoints = true;
 		
-		powerUpTime += Time.deltaTime;
+		doublePointsTime += Time.deltaTime;
 		
-		// Slow motion and double points share powerUpTime, so running both at once advances the
-		// timer twice per frame.
-		if(powerUpTime > seconds)
+		// Double points keeps its own timer, so slow motion running at once leaves it as it is.
+		if(doublePointsTime > seconds)
 		{
 			FadeMaskOpacity(Mask.powerUp_DoublePoints, Mask.powerUp_DoublePoints.renderer.material.color.a, 0.0f, 1.0f);
 			
@@ -287,7 +287,7 @@ public class PowerUps : MonoBehaviour
 			if(Mask.powerUp_DoublePoints.renderer.enabled == false)
 			{
 				doublePoints = false;
-				powerUpTime = 0;
+				doublePointsTime = 0;
 			}
 		}
 	}

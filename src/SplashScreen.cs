@@ -72,6 +72,7 @@ public class SplashScreen : MonoBehaviour
 					AudioListener.volume = Settings.volume;
 					audioSource.playOnAwake = true;
 					audioSource.PlayOneShot(sound);
+					playLogo = true;
 				}
 			}
 			else
@@ -98,6 +99,8 @@ public class SplashScreen : MonoBehaviour
 
 			mask.renderer.enabled = false;
 
+			Application.runInBackground = false;
+
 			gameObject.GetComponent<SplashScreen>().enabled = false;
 		}
 	}
@@ -107,14 +110,14 @@ public class SplashScreen : MonoBehaviour
 		if(isShowingSplash == true)
 		{
 			// Phase one: the mask alpha drops by half the frame time, so it takes 2 seconds to go
-			// from 1 to 0.
-			if(Time.realtimeSinceStartup < 4f)
+			// from 1 to 0; it lasts until then even when the scene starts late.
+			if(Time.realtimeSinceStartup < 4f || alpha1 > 0f)
 			{
 				alpha1 -= GameTime.deltaTime / 2f;
 				color = new Color(1f, 1f, 1f, alpha1);
 				mask.renderer.material.color = color;
 
-				if(playLogo == false)
+				if(playLogo == false && Settings.sound == true)
 				{
 					audioSource.PlayOneShot(sound);
 					playLogo = true;

@@ -9,6 +9,7 @@ public class Survivor : MonoBehaviour
 	private AudioSource audioSource;
 	private int randomBlood;
 	private float randomRotation;
+	private bool pausedCollider;
 	public static bool spawn;
 
 	void Start()
@@ -34,7 +35,14 @@ public class Survivor : MonoBehaviour
 	{
 		if (Pause.isPaused)
 		{
+			// Only a collider that the pause switches off is switched on again on resume.
+			pausedCollider = pausedCollider || collider.enabled;
 			collider.enabled = false;
+		}
+		else if (pausedCollider)
+		{
+			collider.enabled = true;
+			pausedCollider = false;
 		}
 		if (spawn)
 		{

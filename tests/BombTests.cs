@@ -22,8 +22,11 @@ public class BombTests
 		Assert.True(bomb.renderer.enabled);
 		Assert.InRange(bomb.transform.localScale.x, 1f, 575f);
 		Host.Wait(0.5f);
+		GameObject late = Zombie(-250);
+		Host.Wait(0.2f);
 		Host.Release();
 		Host.Step();
+		Assert.Equal("[Textures]/[Characters]/char_zombieDefault", late.renderer.material.mainTexture.name);
 		Assert.StartsWith("[Textures]/Blood", left.renderer.material.mainTexture.name);
 		Assert.StartsWith("[Textures]/Blood", right.renderer.material.mainTexture.name);
 		Assert.Equal("[Textures]/[Characters]/char_zombieDefault", far.renderer.material.mainTexture.name);

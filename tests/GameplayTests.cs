@@ -179,7 +179,8 @@ public class GameplayTests : IDisposable
 		Assert.Equal(score.ToString(), play.Saved("TotalKills"));
 		Assert.Equal((score / 10).ToString(), play.Saved("CoinsEarned"));
 		Assert.NotNull(play.Saved("TimePlayed"));
-		output = play.Do("tap leaderboard_No;wait 3;tap Exit;show");
+		output = play.Do("tap leaderboard_No;wait 3;tap Exit;wait 2;show");
+		Assert.DoesNotContain("scene: MainMenu", output);
 		Assert.Contains("ExitingUI at", output);
 		Assert.Contains("scene: MainMenu", play.Do("tap btn_Yes;wait 2"));
 	}

@@ -186,6 +186,7 @@ public class MainMenuTests : System.IDisposable
 		play.Save("FirstTime=1;Sound=1;Volume=0.3;LastValue=0.3;Tutorial=0;Language=1;Coins=42;Level_02=1;CreditsRead=1");
 		string output = play.Run(AfterSplash + "tap Button_Play;wait 1;tap Arrow_Right;wait 1;show;tap Arrow_Right;wait 1;show;tap Button_Back;wait 1;tap Button_Options;wait 1;show");
 		Assert.DoesNotContain("play games", output);
+		Assert.Equal(2, output.Split("sound: LogoSound").Length);
 		string level2 = output.Substring(output.IndexOf("> show"));
 		Assert.Contains("Wallet_Digit3 at 552,1262 size 60x60 Number4", level2);
 		Assert.Contains("Play at 498,83 size 369x92 [GUI]/ptbr/btnLS_Buy", level2);

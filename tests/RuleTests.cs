@@ -109,6 +109,7 @@ public class RuleTests
 	public void ArmouredZombieLosesArmourAtHalfHealthAndShowsWonAtGameOver()
 	{
 		GameObject zombie = (GameObject)Object.Instantiate(Resources.Load("[Characters]/EnemyArmoredDefault"), new Vector3(0, 0, 1270), Quaternion.identity);
+		GameObject untouched = (GameObject)Object.Instantiate(Resources.Load("[Characters]/EnemyArmoredDefault"), new Vector3(-250, 0, 1270), Quaternion.identity);
 		Host.Step();
 		Assert.Equal("[Textures]/[Characters]/char_zombieArmoredDefault", zombie.renderer.material.mainTexture.name);
 		Tap(zombie);
@@ -119,6 +120,7 @@ public class RuleTests
 		Vector3 stopped = zombie.transform.position;
 		Host.Wait(1);
 		Assert.Equal("[Textures]/[Characters]/char_zombieDefault_Won", zombie.renderer.material.mainTexture.name);
+		Assert.Equal("[Textures]/[Characters]/char_zombieArmoredDefault_Won", untouched.renderer.material.mainTexture.name);
 		Assert.Equal(stopped.y, zombie.transform.position.y);
 	}
 
@@ -130,5 +132,26 @@ public class RuleTests
 		Host.Step();
 		Tap(zombie);
 		Assert.Equal(2, PlayerController.playerScore);
+	}
+
+	[Fact]
+	public void ACheckBoxTapTogglesOnlyThatBoxAndSavesItsNewState()
+	{
+		CheckBox Box(string name, float x)
+		{
+			GameObject box = new GameObject(name) { tag = "CheckBox" };
+			box.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));
+			box.AddComponent<BoxCollider>();
+			box.transform.position = new Vector3(x, 0, -5);
+			box.transform.localScale = new Vector3(100, 100, 1);
+			CheckBox checkBox = box.AddComponent<CheckBox>();
+			checkBox.isChecked = true;
+			return checkBox;
+		}
+		CheckBox sound = Box("CheckBox_Sound", -200), tutorial = Box("CheckBox_Tutorial", 200);
+		Tap(tutorial.gameObject);
+		Assert.False(tutorial.isChecked);
+		Assert.True(sound.isChecked);
+		Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));
 	}
 }
