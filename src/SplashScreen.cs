@@ -51,7 +51,7 @@ public class SplashScreen : MonoBehaviour
 			mask.transform.position = new Vector3(0f, 0f, Camera.main.transform.position.z + 2f);
 			splashScreen.renderer.material.SetTexture("_MainTex", splash[0]);
 			splashScreen.renderer.material.renderQueue = Screen.height * 3;
-			audioSource = gameObject.GetComponent<AudioSource>() as AudioSource;
+			audioSource = gameObject.GetComponent<AudioSource>();
 			// Logo is twice as wide as tall and sits flush with the top edge: on a 1080x1920
 			// screen it is 1080x540 centred at y = 960 - 270 = 690.
 			logo.transform.localScale = new Vector3(Screen.width, Screen.width / 2, 1f);
@@ -61,7 +61,7 @@ public class SplashScreen : MonoBehaviour
 			playLogo = false;
 
 			// GET SETTINGS
-			Statistics.playedAlready = (PowerEngine.PlayerPreferences.GetBool("FirstTime") != false) ? true : false;
+			Statistics.playedAlready = PowerEngine.PlayerPreferences.GetBool("FirstTime");
 
 			if(Statistics.playedAlready == true)
 			{

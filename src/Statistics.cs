@@ -31,7 +31,7 @@ public class Statistics : MonoBehaviour
 	public static void Awake()
 	{		
 		// GET SETTINGS
-		playedAlready = (PowerEngine.PlayerPreferences.GetBool("FirstTime") != false) ? true:false;
+		playedAlready = PowerEngine.PlayerPreferences.GetBool("FirstTime");
 		// Goes through the property, so a stored value out of range leaves the high score
 		// unchanged.
 		highScore = PlayerPrefs.GetInt("HighScore");

@@ -24,7 +24,7 @@ public class Tutorial : MonoBehaviour
 	void Awake()
 	{
 		// On a fresh install the tutorial is forced on even without a stored Tutorial flag.
-		Statistics.playedAlready = (PowerEngine.PlayerPreferences.GetBool("FirstTime") != false) ? true:false;
+		Statistics.playedAlready = PowerEngine.PlayerPreferences.GetBool("FirstTime");
 
 		if(Statistics.playedAlready == false)
 		{
