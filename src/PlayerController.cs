@@ -318,7 +318,7 @@ public class PlayerController : MonoBehaviour
 				if (gameOver == false) {
 						if (Pause.isPaused == false) {
 								//Spawn a powerUp every 100 points
-								if (playerScore % 100 == 0 && playerScore > 0 && PowerUps.spawned == false) {
+								if (playerScore % PowerUps.powerUpScore == 0 && playerScore > 0 && PowerUps.spawned == false) {
 										PowerUps.Spawn ();
 								}
 								
@@ -360,9 +360,7 @@ public class PlayerController : MonoBehaviour
 														Currency.show = true;
 														Camera2D.hit.collider.gameObject.SetActive (false);
 												} else if (Camera2D.hit.collider.gameObject.CompareTag ("PowerUp") && Pause.isPaused == false) {
-														string name = Camera2D.hit.collider.gameObject.name;
-														
-														switch(name){
+														switch(Camera2D.hit.collider.gameObject.name){
 															case "PowerUp_NewLife":
 																lives ++;
 																PowerUps.audioSource.PlayOneShot(PowerUps.sound_PowerUp);
