@@ -799,11 +799,11 @@ public class LevelSelection : MonoBehaviour
     certain level presenting itself. Change accordingly if you add more levels.
     */
     
-    void SetBool(int unlocked)
+    void SetBool(int levelIndex)
     {
         // The number passed in is the level index, and each index maps to a saved key that Awake
         // reads back; cases 5 and 6 have no matching read in Awake.
-        switch(unlocked)
+        switch(levelIndex)
         {
             case 1:
                 PlayerPreferences.SetBool("Level_01", true);
